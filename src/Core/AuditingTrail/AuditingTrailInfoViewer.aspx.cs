@@ -58,7 +58,7 @@ namespace Welririx.Core.AuditingTrail
     /// </summary>
     private void InitializeComponent()
     {
-      this.Applet = "Welririx.AssetManagement.AssetValuation.AssetValuationGroupViewerApplet";
+      this.Applet = "Welririx.Core.AuditingTrail.AuditingTrailInfoViewerApplet";
       this.Load += new System.EventHandler(this.Page_Load);
     }
     #endregion
