@@ -89,7 +89,8 @@ namespace Welririx.UI.Web.Controls
         return;
       Page page = (Page)Page;
       GridState state = new GridState();
-      foreach (DataRow row in Rows.Where(r => Posted("select").Contains(Convert.ToString(r[0]))))
+      string[] selected = Posted("select");
+      foreach (DataRow row in Rows.Where(r => selected.Contains(Convert.ToString(r[0]))))
         state.SelectedRows.Add(new GridRow { Cells = row.ItemArray.Select(v => new GridCell { Value = v }).ToList() });
       foreach (string key in Posted("delete"))
       {
@@ -121,13 +122,14 @@ namespace Welririx.UI.Web.Controls
       foreach (GridColumn col in Columns)
         writer.Write("<th>" + HttpUtility.HtmlEncode(col.DisplayName) + "</th>");
       writer.Write("</tr>");
+      string[] selected = Posted("select");
       foreach (DataRow row in Rows)
       {
         string key = Convert.ToString(row[0]);
         writer.Write("<tr>");
         if (MultiSelect)
           writer.Write("<td><input type=\"checkbox\" name=\"" + UniqueID + "$select\" value=\"" + HttpUtility.HtmlAttributeEncode(key) + "\""
-            + (Posted("select").Contains(key) ? " checked" : "") + "></td>");
+            + (selected.Contains(key) ? " checked" : "") + "></td>");
         foreach (GridColumn col in Columns)
         {
           string text = HttpUtility.HtmlEncode(Convert.ToString(row[col.ID]));
